@@ -1,0 +1,8 @@
+internal interface IState
+{
+	bool IsActive();
+
+	object GetData();
+
+	void Reset();
+}

@@ -1,0 +1,4 @@
+internal interface IStateFactory
+{
+	IState CreateState();
+}
