@@ -145,7 +145,7 @@ public static class AppSettings2
 
     public static String ContactEmail = StringTable.jv(1120526596);
 
-    public static String dataFolder;
+    public static String DataFolderPath;
 
     public static String ExportFolderPath;
 
@@ -195,17 +195,17 @@ public static class AppSettings2
 
     /// <summary>
     /// Builds the path as the Personal folder, a separator, ClientFolderName, then a trailing
-    /// separator, and stores it in dataFolder. Changing ClientFolderName first changes the folder
+    /// separator, and stores it in DataFolderPath. Changing ClientFolderName first changes the folder
     /// that gets created.
     /// </summary>
     public static void EnsureDataFolder()
     {
-        AppSettings2.dataFolder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + StringTable.jv(1120529935) + AppSettings2.ClientFolderName + StringTable.jv(1120529935);
+        AppSettings2.DataFolderPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + StringTable.jv(1120529935) + AppSettings2.ClientFolderName + StringTable.jv(1120529935);
         // CreateDirectory makes any missing parent folders and does nothing if the folder already
         // exists, so this check only skips a redundant call.
-        if (!Directory.Exists(AppSettings2.dataFolder))
+        if (!Directory.Exists(AppSettings2.DataFolderPath))
         {
-            Directory.CreateDirectory(AppSettings2.dataFolder);
+            Directory.CreateDirectory(AppSettings2.DataFolderPath);
         }
     }
 

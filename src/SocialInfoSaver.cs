@@ -13,13 +13,13 @@ public sealed class SocialInfoSaver
        SocialInfoStore makerBrowserJson = new SocialInfoStore();
         SocialInfo dados = new SocialInfo
         {
-            Instagram = AppSettings2.ColumnTitle,
-            Facebook = AppSettings2.OpeningMessage,
-            Site = AppSettings2.ClosingText,
-            Detalhes = AppSettings2.GreetingText,
-            HorarioFuncionamento = AppSettings2.SeparatorText,
-            Observacoes = AppSettings2.ExitMessage,
-            Slogan = AppSettings2.FooterText
+            Instagram = AppSettings2.instagramLink,
+            Facebook = AppSettings2.facebookLink,
+            Site = AppSettings2.siteLink,
+            Detalhes = AppSettings2.detalhesText,
+            HorarioFuncionamento = AppSettings2.horarioText,
+            Observacoes = AppSettings2.observacoesText,
+            Slogan = AppSettings2.sloganText
 
         };
         makerBrowserJson.SaveSocialInfo(dados);

@@ -7,13 +7,13 @@ public sealed class SocialLinksMapper
     }
     public static void CopySocialLinks(SocialInfo socialInfo)
     {
-        AppSettings2.ColumnTitle = socialInfo.Instagram;
-        AppSettings2.OpeningMessage = socialInfo.Facebook;
-        AppSettings2.ClosingText = socialInfo.Site;
-        AppSettings2.GreetingText = socialInfo.Detalhes;
-        AppSettings2.SeparatorText = socialInfo.HorarioFuncionamento;
-        AppSettings2.ExitMessage = socialInfo.Observacoes;
-        AppSettings2.FooterText = socialInfo.Slogan;
+        AppSettings2.instagramLink = socialInfo.Instagram;
+        AppSettings2.facebookLink = socialInfo.Facebook;
+        AppSettings2.siteLink = socialInfo.Site;
+        AppSettings2.detalhesText = socialInfo.Detalhes;
+        AppSettings2.horarioText = socialInfo.HorarioFuncionamento;
+        AppSettings2.observacoesText = socialInfo.Observacoes;
+        AppSettings2.sloganText = socialInfo.Slogan;
 
     }
 }
