@@ -11,7 +11,7 @@ public sealed class App2 : System.Windows.Application
     public void InitializeComponent()
     {
 
-        this.StartupUri = new System.Uri("vbku.xaml", UriKind.Relative);
+        this.StartupUri = new System.Uri("App/Registration/MainWindow.xaml", UriKind.Relative);
 
 
     }

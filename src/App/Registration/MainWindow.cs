@@ -29,6 +29,11 @@ namespace App.Registration
 			public ProgressUpdate()
 			{
 			}
+
+			internal void ahy()
+			{
+				Owner.progressBar.Value = Value;
+			}
 		}
 
 		public sealed class DownloadException : Exception
@@ -72,20 +77,6 @@ namespace App.Registration
 
 		private List<string> messages = new List<string>{};
 
-		internal Grid rootGrid;
-
-		internal TextBlock titleText;
-
-		internal Label statusLabel;
-
-		internal TextBlock messageText;
-
-		internal ProgressBar progressBar;
-
-		internal Image logoImage;
-
-		private bool _contentLoaded;
-
 		public Task GetUpdateTask()
 		{
 			return updateTask;
@@ -125,7 +116,7 @@ namespace App.Registration
 					statusLabel.Content = AppSettings2.ReportFolderName;
 					try
 					{
-						bool settingsMissing = !File.Exists(AppSettings2.DataFolderPath + "\\settings.dat");
+						bool settingsMissing = !File.Exists(AppSettings2.DataFolderPath + "Par_Comp.json");
 						if (settingsMissing)
 						{
 							CompanyProfileStore store = new CompanyProfileStore();
@@ -164,7 +155,7 @@ namespace App.Registration
 					{
 						StartApplication();
 						Hide();
-						ActivationWindow activationWindow = new ActivationWindow();
+						CompanyRegistrationWindow activationWindow = new CompanyRegistrationWindow();
 						activationWindow.ShowDialog();
 					}
 					catch (Exception)
@@ -328,7 +319,7 @@ namespace App.Registration
 							if (noConnection)
 							{
 								Hide();
-								ActivationWindow activationWindow = new ActivationWindow();
+								CompanyRegistrationWindow activationWindow = new CompanyRegistrationWindow();
 								activationWindow.ShowDialog();
 							}
 							else
@@ -338,7 +329,7 @@ namespace App.Registration
 								{
 								case 0:
 									Hide();
-									ActivationWindow currentWindow = new ActivationWindow();
+									CompanyRegistrationWindow currentWindow = new CompanyRegistrationWindow();
 									currentWindow.ShowDialog();
 									break;
 								case 1:
@@ -348,7 +339,7 @@ namespace App.Registration
 									break;
 								case 2:
 									Hide();
-									ActivationWindow offlineWindow = new ActivationWindow();
+									CompanyRegistrationWindow offlineWindow = new CompanyRegistrationWindow();
 									offlineWindow.ShowDialog();
 									break;
 								}
@@ -576,50 +567,6 @@ namespace App.Registration
 		private void Window_Closing(object sender, CancelEventArgs e)
 		{
 			Application.Current.Shutdown();
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		public void InitializeComponent()
-		{
-			bool loaded = _contentLoaded;
-			if (!loaded)
-			{
-				_contentLoaded = true;
-				Uri resourceLocator = new Uri("50bf4cdfddbfb889c6ec8f10787aa86b.xaml", UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		[DebuggerNonUserCode]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				rootGrid = (Grid)target;
-				break;
-			case 2:
-				titleText = (TextBlock)target;
-				break;
-			case 3:
-				statusLabel = (Label)target;
-				break;
-			case 4:
-				messageText = (TextBlock)target;
-				break;
-			case 5:
-				progressBar = (ProgressBar)target;
-				break;
-			case 6:
-				logoImage = (Image)target;
-				break;
-			default:
-				_contentLoaded = true;
-				break;
-			}
 		}
 	}
 }

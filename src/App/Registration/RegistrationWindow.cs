@@ -230,7 +230,7 @@ namespace App.Registration
                         this.Close();
                         // Close runs first, and ShowDialog then blocks this handler until the next
                         // window is closed.
-                        ActivationWindow ppPrincipal = new ActivationWindow();
+                        CompanyRegistrationWindow ppPrincipal = new CompanyRegistrationWindow();
                         ppPrincipal.ShowDialog();
                     }
                     else

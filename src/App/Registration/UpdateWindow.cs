@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
+using System.IO;
 using System.Net;
 using System.Windows;
 using System.Windows.Controls;
@@ -24,6 +25,12 @@ namespace App.Registration
 			public ProgressDispatch()
 			{
 			}
+
+			internal void aiv()
+			{
+				Window.downloadProgress.Value = ProgressArgs.ProgressPercentage;
+				Window.progressText.Text = ProgressArgs.ProgressPercentage + "%";
+			}
 		}
 
 		private sealed partial class DownloadContext
@@ -37,41 +44,18 @@ namespace App.Registration
 			public DownloadContext()
 			{
 			}
+
+			internal void aiz(object sender, AsyncCompletedEventArgs e)
+			{
+				if (e.Error == null)
+				{
+					Window.changes.AddRange(File.ReadAllLines(directory + fileName));
+					Window.changeList.ItemsSource = Window.changes;
+				}
+			}
 		}
 
 		private List<string> changes = new List<string>{};
-
-		internal StackPanel downloadPanel;
-
-		internal Button cancelButton;
-
-		internal StackPanel finishPanel;
-
-		internal TextBlock finishText;
-
-		internal Button downloadButton;
-
-		internal StackPanel progressPanel;
-
-		internal TextBlock progressText;
-
-		internal ProgressBar downloadProgress;
-
-		internal Label versionLabel;
-
-		internal TextBlock sizeText;
-
-		internal TextBlock speedText;
-
-		internal TextBlock remainingText;
-
-		internal TextBlock timeText;
-
-		internal ListBox changeList;
-
-		internal TextBlock versionInfoText;
-
-		private bool _contentLoaded;
 
 		public UpdateWindow()
 		{
@@ -81,7 +65,7 @@ namespace App.Registration
 		private void CancelButton_Click(object sender, RoutedEventArgs e)
 		{
 			Hide();
-			ActivationWindow activationWindow = new ActivationWindow();
+			CompanyRegistrationWindow activationWindow = new CompanyRegistrationWindow();
 			activationWindow.ShowDialog();
 			Close();
 		}
@@ -95,7 +79,7 @@ namespace App.Registration
 			if (internetStatus == 1)
 			{
 				Hide();
-				ActivationWindow activationWindow = new ActivationWindow();
+				CompanyRegistrationWindow activationWindow = new CompanyRegistrationWindow();
 				activationWindow.ShowDialog();
 				Close();
 			}
@@ -142,7 +126,7 @@ namespace App.Registration
 			catch (Exception)
 			{
 				Close();
-				ActivationWindow activationWindow = new ActivationWindow();
+				CompanyRegistrationWindow activationWindow = new CompanyRegistrationWindow();
 				activationWindow.ShowDialog();
 			}
 		}
@@ -181,82 +165,6 @@ namespace App.Registration
 			{
 				MessageBox.Show("Version 1." + AppSettings2.ClientFolderName + " Found - update please", AppSettings2.ClientFolderName + "-" + "software update", MessageBoxButton.OK, MessageBoxImage.Asterisk);
 				ButtonExtensions.SimulateClick(downloadButton);
-			}
-		}
-
-		[DebuggerNonUserCode]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		public void InitializeComponent()
-		{
-			bool loaded = _contentLoaded;
-			if (!loaded)
-			{
-				_contentLoaded = true;
-				Uri resourceLocator = new Uri("a0423b74411732a285644d05f18282c3.xaml", UriKind.Relative);
-				Application.LoadComponent(this, resourceLocator);
-			}
-		}
-
-		[DebuggerNonUserCode]
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		[GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-		void IComponentConnector.Connect(int connectionId, object target)
-		{
-			switch (connectionId)
-			{
-			case 1:
-				((UpdateWindow)target).Loaded += new RoutedEventHandler(Window_Loaded);
-				break;
-			case 2:
-				downloadPanel = (StackPanel)target;
-				break;
-			case 3:
-				cancelButton = (Button)target;
-				cancelButton.Click += new RoutedEventHandler(CancelButton_Click);
-				break;
-			case 4:
-				finishPanel = (StackPanel)target;
-				break;
-			case 5:
-				finishText = (TextBlock)target;
-				break;
-			case 6:
-				downloadButton = (Button)target;
-				downloadButton.Click += new RoutedEventHandler(DownloadButton_Click);
-				break;
-			case 7:
-				progressPanel = (StackPanel)target;
-				break;
-			case 8:
-				progressText = (TextBlock)target;
-				break;
-			case 9:
-				downloadProgress = (ProgressBar)target;
-				break;
-			case 10:
-				versionLabel = (Label)target;
-				break;
-			case 11:
-				sizeText = (TextBlock)target;
-				break;
-			case 12:
-				speedText = (TextBlock)target;
-				break;
-			case 13:
-				remainingText = (TextBlock)target;
-				break;
-			case 14:
-				timeText = (TextBlock)target;
-				break;
-			case 15:
-				changeList = (ListBox)target;
-				break;
-			case 16:
-				versionInfoText = (TextBlock)target;
-				break;
-			default:
-				_contentLoaded = true;
-				break;
 			}
 		}
 	}

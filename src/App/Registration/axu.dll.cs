@@ -36,6 +36,12 @@ namespace App.Registration
             Close();
         }
 
+        private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            // Nothing opens after this window, so closing it ends the application.
+            Application.Current.Shutdown();
+        }
+
         private void ExitButton_Click(object sender, RoutedEventArgs e)
         {
             // Same close rule as CloseButton_Click; keep the two handlers in step.
