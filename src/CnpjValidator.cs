@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 /// <summary>
 /// Checks the two check digits of a Brazilian company tax number (CNPJ) using modulo 11.
@@ -8,8 +9,8 @@ public static class CnpjValidator
     #region MyRegion
 
     /// <summary>
-    /// Throws on null input. Also throws FormatException if any of the 14 characters left after
-    /// stripping is not a digit, because int.Parse is used instead of a checked conversion.
+    /// Throws on null input. Gives false if any of the 14 characters left after stripping is not
+    /// a digit.
     /// </summary>
     public static bool IsValidCnpj(String cnpj)
     {
@@ -26,7 +27,7 @@ public static class CnpjValidator
         // the 14-character check.
         cnpj = cnpj.Replace(StringTable.jv(1120509023), String.Empty).Replace(StringTable.jv(1120520907), String.Empty).Replace(StringTable.jv(1120509246), String.Empty);
 
-        if (cnpj.Length != 14)
+        if (cnpj.Length != 14 || !cnpj.All(c => c >= '0' && c <= '9'))
         {
             result = false;
         }

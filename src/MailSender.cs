@@ -48,14 +48,15 @@ public sealed class MailSender
         credentials.Password = AppSettings2.SmtpPassword;
         client.Credentials = credentials;
 
-        // MailAddress and To.Add run outside the try block, so an empty or malformed address
-        // throws from the constructor to the caller instead of setting LastResult.
-        mail.From = new MailAddress(AppSettings2.SenderEmail);
         mail.Subject = AppSettings2.MailSubject;
         mail.Body = StringTable.jv(1120519811) + message;
-        mail.To.Add(AppSettings2.RecipientEmail);
 
-        try { client.Send(mail); LastResult = StringTable.jv(1120519849); }
+        try
+        {
+            mail.From = new MailAddress(AppSettings2.SenderEmail);
+            mail.To.Add(AppSettings2.RecipientEmail);
+            client.Send(mail); LastResult = StringTable.jv(1120519849);
+        }
         catch { LastResult = StringTable.jv(1120519891); }
     }
 

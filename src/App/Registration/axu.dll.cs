@@ -152,9 +152,11 @@ namespace App.Registration
 
         private void SaveButton_Click(object sender, RoutedEventArgs e)
         {
-            // Marks only the first empty field and does not stop the save; only the e-mail check
-            // below does.
-            HighlightEmptyFields();
+            // Marks the first empty field and stops the save there.
+            if (HighlightEmptyFields())
+            {
+                return;
+            }
             if (!IsUserValid())
             {
                 // An e-mail that fails the pattern is wiped, not just highlighted, so the user has
@@ -262,21 +264,21 @@ namespace App.Registration
 
         /// <summary>
         /// Checks run in form order and stop at the first empty field, so only one box turns yellow
-        /// per save.
+        /// per save. Returns true when a field is empty.
         /// </summary>
-        private void HighlightEmptyFields()
+        private bool HighlightEmptyFields()
         {
             if (CompanyNameBox.Text == string.Empty)
             {
                 CompanyNameBox.Focus();
                 CompanyNameBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (TradeNameBox.Text == string.Empty)
             {
                 TradeNameBox.Focus();
                 TradeNameBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             // CnpjBox and CellphoneBox are masked boxes, so their empty state is tested against a
             // table string and not string.Empty.
@@ -284,56 +286,57 @@ namespace App.Registration
             {
                 CnpjBox.Focus();
                 CnpjBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (StreetBox.Text == string.Empty)
             {
                 StreetBox.Focus();
                 StreetBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (NumberBox.Text == string.Empty)
             {
                 NumberBox.Focus();
                 NumberBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (DistrictBox.Text == string.Empty)
             {
                 DistrictBox.Focus();
                 DistrictBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (CityBox.Text == string.Empty)
             {
                 CityBox.Focus();
                 CityBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (StateBox.Text == string.Empty)
             {
                 StateBox.Focus();
                 StateBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (ZipBox.Text == string.Empty)
             {
                 ZipBox.Focus();
                 ZipBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
             if (CellphoneBox.Text == StringTable.jv(1120522558))
             {
                 CellphoneBox.Focus();
                 CellphoneBox.Background = System.Windows.Media.Brushes.Yellow;
-                return;
+                return true;
             }
-            // Last check, so there is no return after it.
             if (UserBox.Text == string.Empty)
             {
                 UserBox.Focus();
                 UserBox.Background = System.Windows.Media.Brushes.Yellow;
+                return true;
             }
+            return false;
         }
 
         private bool IsUserValid()
