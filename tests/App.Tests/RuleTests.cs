@@ -1,0 +1,54 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using Xunit;
+
+public class RuleTests
+{
+    [Fact]
+    public void CnpjRule()
+    {
+        Assert.True(CnpjValidator.IsValidCnpj("11222333000181"));
+        Assert.False(CnpjValidator.IsValidCnpj("11222333000182"));
+        Assert.False(CnpjValidator.IsValidCnpj("1122233300018"));
+        Assert.False(CnpjValidator.IsValidCnpj("1122233300a181"));
+    }
+
+    [Fact]
+    public void GreetingOpensWithTheGreetingForTheCurrentHour()
+    {
+        string greeting = GreetingProvider.GetGreeting();
+        int hour = DateTime.Now.Hour;
+        Assert.StartsWith(hour < 12 ? "Bom Dia" : hour < 18 ? "Boa Tarde" : "Boa Noite", greeting);
+    }
+
+    static void PointMailAtAClosedPort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        AppSettings2.SmtpPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        AppSettings2.SmtpHost = "127.0.0.1";
+        AppSettings2.SenderEmail = "sender@example.com";
+        AppSettings2.AdminEmail = "admin@example.com";
+    }
+
+    [Fact]
+    public void RegistrationMailThatCannotBeSentSetsLastError()
+    {
+        PointMailAtAClosedPort();
+        MailSender mail = new MailSender("11222333000181", "Empresa Ltda", "Empresa", "Rua", "10", "Centro", "Cidade", "SP", "01000-000", "(11) 99999-0000", "contato@empresa.com.br", 123, "board");
+        Assert.Equal(StringTable.jv(1120518675), mail.LastError);
+        Assert.NotEqual(string.Empty, mail.LastResult);
+        Assert.DoesNotContain(StringTable.jv(1120519619), mail.LastResult);
+    }
+
+    [Fact]
+    public void MessageToAnEmptyRecipientGivesTheFailureStatus()
+    {
+        PointMailAtAClosedPort();
+        AppSettings2.RecipientEmail = string.Empty;
+        MailSender mail = new MailSender("not authorised");
+        Assert.Equal(StringTable.jv(1120519891), mail.LastResult);
+    }
+}
