@@ -1,6 +1,7 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 public class RuleTests
@@ -50,5 +51,43 @@ public class RuleTests
         AppSettings2.RecipientEmail = string.Empty;
         MailSender mail = new MailSender("not authorised");
         Assert.Equal(StringTable.jv(1120519891), mail.LastResult);
+    }
+
+    [Fact]
+    public void InternetCheckGivesZeroWhenAnsweredAndOneWhenNot()
+    {
+        IWebProxy defaultProxy = WebRequest.DefaultWebProxy;
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                    using (TcpClient client = listener.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        byte[] buffer = new byte[4096];
+                        string request = string.Empty;
+                        while (!request.Contains("\r\n\r\n"))
+                            request += System.Text.Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+                        byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
+                        stream.Write(answer, 0, answer.Length);
+                    }
+            }
+            catch (Exception) { }
+        }) { IsBackground = true }.Start();
+        try
+        {
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port);
+            Assert.Equal(0, ConnectivityChecker.CheckInternetConnection());
+            listener.Stop();
+            Assert.Equal(1, ConnectivityChecker.CheckInternetConnection());
+        }
+        finally
+        {
+            listener.Stop();
+            WebRequest.DefaultWebProxy = defaultProxy;
+        }
     }
 }
