@@ -67,10 +67,8 @@ public class RuleTests
                     using (TcpClient client = listener.AcceptTcpClient())
                     {
                         NetworkStream stream = client.GetStream();
-                        byte[] buffer = new byte[4096];
-                        string request = string.Empty;
-                        while (!request.Contains("\r\n\r\n"))
-                            request += System.Text.Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
+                        System.IO.StreamReader reader = new System.IO.StreamReader(stream);
+                        while (!string.IsNullOrEmpty(reader.ReadLine())) { }
                         byte[] answer = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
                         stream.Write(answer, 0, answer.Length);
                     }
