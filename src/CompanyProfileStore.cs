@@ -20,6 +20,7 @@ public sealed class CompanyProfileStore
         }
         catch (Exception )
         {
+            throw;
         }
 
     }

@@ -23,6 +23,7 @@ public sealed class SocialInfoStore
         }
         catch (Exception)
         {
+            throw;
         }
 
     }

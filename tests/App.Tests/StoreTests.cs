@@ -40,6 +40,10 @@ public class StoreTests
         Assert.Equal(
             new[] { "contato@empresa.com.br", "11222333000181", "Empresa Ltda", "Empresa", "Rua das Flores", "10", "Centro", "São Paulo", "SP", "01000-000", "(11) 99999-0000" },
             new[] { AppSettings2.RecipientEmail, AppSettings2.ClientCnpj, AppSettings2.CompanyName, AppSettings2.TradeName, AppSettings2.Street, AppSettings2.AddressNumber, AppSettings2.District, AppSettings2.City, AppSettings2.State, AppSettings2.PostalCode, AppSettings2.Mobile });
+
+        // A write that fails reaches the caller instead of passing for a save.
+        AppSettings2.DataFolderPath = FreshDataFolder() + "missing" + Path.DirectorySeparatorChar;
+        Assert.Throws<DirectoryNotFoundException>(() => CompanyProfileSaver.SaveCompanyProfile());
     }
 
     [Fact]
@@ -69,6 +73,9 @@ public class StoreTests
         Assert.Equal(
             new[] { "@empresa", "fb.com/empresa", "empresa.com.br", "Detalhes", "8h às 18h", "Observações", "Slogan" },
             new[] { AppSettings2.instagramLink, AppSettings2.facebookLink, AppSettings2.siteLink, AppSettings2.detalhesText, AppSettings2.horarioText, AppSettings2.observacoesText, AppSettings2.sloganText });
+
+        AppSettings2.DataFolderPath = FreshDataFolder() + "missing" + Path.DirectorySeparatorChar;
+        Assert.Throws<DirectoryNotFoundException>(() => SocialInfoSaver.SaveSocialInfo());
     }
 
     [Fact]
