@@ -177,8 +177,7 @@ namespace App.Registration
                     if (File.Exists(AppSettings2.DataFolderPath + StringTable.jv(1120519738)) == false)
                     {
                         CompanyProfileStore pacXML = new CompanyProfileStore();
-                        CompanyProfile paInfoEmpresa2 = new CompanyProfile();
-                        pacXML.SaveProfile(paInfoEmpresa2);
+                        pacXML.SaveProfile(paInfoEmpresa);
                     }
                     else
                     {

@@ -208,7 +208,6 @@ namespace App.Registration
                 if (!File.Exists(AppSettings2.DataFolderPath + StringTable.jv(1120519738)))
                 {
                     CompanyProfileStore store = new CompanyProfileStore();
-                    profile = new CompanyProfile();
                     store.SaveProfile(profile);
                 }
                 else
@@ -219,7 +218,12 @@ namespace App.Registration
             }
             catch (Exception ex)
             {
+                // A failed save ends here like a failed send: New starts over.
                 MessageBox.Show(StringTable.jv(1120518520) + ex.Message);
+                SaveButton.Cursor = System.Windows.Input.Cursors.Hand;
+                SaveButton.IsEnabled = false;
+                NewButton.IsEnabled = true;
+                return;
             }
             MessageBox.Show(StringTable.jv(1120522469), StringTable.jv(1120522498), MessageBoxButton.OK, MessageBoxImage.Asterisk);
             // Later mail goes to the address just entered.
