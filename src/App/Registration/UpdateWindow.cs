@@ -103,6 +103,7 @@ namespace App.Registration
 				catch (Exception ex)
 				{
 					MessageBox.Show(ex.Message);
+					downloadButton.IsEnabled = true;
 				}
 				downloadButton.Cursor = Cursors.Hand;
 			}
@@ -120,6 +121,11 @@ namespace App.Registration
 		{
 			try
 			{
+				// A failed download goes back to the registration window, as a failed start does.
+				if (e.Error != null)
+				{
+					throw e.Error;
+				}
 				Process.Start(AppSettings2.DataFolderPath + "\\install.exe");
 				Application.Current.Shutdown();
 			}
