@@ -42,7 +42,7 @@ public class StoreTests
             new[] { AppSettings2.RecipientEmail, AppSettings2.ClientCnpj, AppSettings2.CompanyName, AppSettings2.TradeName, AppSettings2.Street, AppSettings2.AddressNumber, AppSettings2.District, AppSettings2.City, AppSettings2.State, AppSettings2.PostalCode, AppSettings2.Mobile });
 
         // A write that fails reaches the caller instead of passing for a save.
-        AppSettings2.DataFolderPath = FreshDataFolder() + "missing" + Path.DirectorySeparatorChar;
+        AppSettings2.DataFolderPath += "missing" + Path.DirectorySeparatorChar;
         Assert.Throws<DirectoryNotFoundException>(() => CompanyProfileSaver.SaveCompanyProfile());
     }
 
@@ -74,7 +74,7 @@ public class StoreTests
             new[] { "@empresa", "fb.com/empresa", "empresa.com.br", "Detalhes", "8h às 18h", "Observações", "Slogan" },
             new[] { AppSettings2.instagramLink, AppSettings2.facebookLink, AppSettings2.siteLink, AppSettings2.detalhesText, AppSettings2.horarioText, AppSettings2.observacoesText, AppSettings2.sloganText });
 
-        AppSettings2.DataFolderPath = FreshDataFolder() + "missing" + Path.DirectorySeparatorChar;
+        AppSettings2.DataFolderPath += "missing" + Path.DirectorySeparatorChar;
         Assert.Throws<DirectoryNotFoundException>(() => SocialInfoSaver.SaveSocialInfo());
     }
 
