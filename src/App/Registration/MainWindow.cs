@@ -30,7 +30,7 @@ namespace App.Registration
 			{
 			}
 
-			internal void ahy()
+			internal void Apply()
 			{
 				Owner.progressBar.Value = Value;
 			}
@@ -204,7 +204,7 @@ namespace App.Registration
 			}
 			else
 			{
-				Dispatcher.Invoke(new Action(update.ahy));
+				Dispatcher.Invoke(new Action(update.Apply));
 			}
 		}
 

@@ -26,7 +26,7 @@ namespace App.Registration
 			{
 			}
 
-			internal void aiv()
+			internal void Apply()
 			{
 				Window.downloadProgress.Value = ProgressArgs.ProgressPercentage;
 				Window.progressText.Text = ProgressArgs.ProgressPercentage + "%";
@@ -45,7 +45,7 @@ namespace App.Registration
 			{
 			}
 
-			internal void aiz(object sender, AsyncCompletedEventArgs e)
+			internal void ShowChanges(object sender, AsyncCompletedEventArgs e)
 			{
 				if (e.Error == null)
 				{
@@ -114,7 +114,7 @@ namespace App.Registration
 			ProgressDispatch dispatch = new ProgressDispatch();
 			dispatch.Window = this;
 			dispatch.ProgressArgs = e;
-			Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(dispatch.aiv));
+			Application.Current.Dispatcher.BeginInvoke(DispatcherPriority.Background, new Action(dispatch.Apply));
 		}
 
 		private void Client_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
@@ -150,7 +150,7 @@ namespace App.Registration
 				try
 				{
 					client.DownloadFileAsync(finishUri, context.directory + context.fileName);
-					client.DownloadFileCompleted += new AsyncCompletedEventHandler(context.aiz);
+					client.DownloadFileCompleted += new AsyncCompletedEventHandler(context.ShowChanges);
 				}
 				finally
 				{
