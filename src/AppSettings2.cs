@@ -183,11 +183,11 @@ public static class AppSettings2
 
     public static String ReportFolderName = StringTable.jv(1120526822);
 
-    public static int MaxRetries = 4;
+    public static int CurrentVersion = 4;
 
     public static String LogFilePath;
 
-    public static int ErrorCount = 0;
+    public static int NewVersion = 0;
 
     public static int WarningCount = 0;
 

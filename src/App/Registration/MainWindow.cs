@@ -407,7 +407,7 @@ namespace App.Registration
 			try
 			{
 				int remoteVersion = GetRemoteVersion();
-				bool isNewer = remoteVersion > AppSettings2.MaxRetries;
+				bool isNewer = remoteVersion > AppSettings2.CurrentVersion;
 				if (isNewer)
 				{
 					return 1;
@@ -437,7 +437,7 @@ namespace App.Registration
 				if (hasVersion)
 				{
 					int version = int.Parse(lines[1].Trim());
-					AppSettings2.ErrorCount = version;
+					AppSettings2.NewVersion = version;
 					return version;
 				}
 			}

@@ -165,8 +165,8 @@ namespace App.Registration
 		private void Window_Loaded(object sender, RoutedEventArgs e)
 		{
 			DownloadFinishFile();
-			versionInfoText.Text = "current version " + AppSettings2.MaxRetries.ToString("000") + " - new version " + AppSettings2.ErrorCount.ToString("000");
-			bool autoUpdate = AppSettings2.ErrorCount - AppSettings2.MaxRetries == 2;
+			versionInfoText.Text = "current version " + AppSettings2.CurrentVersion.ToString("000") + " - new version " + AppSettings2.NewVersion.ToString("000");
+			bool autoUpdate = AppSettings2.NewVersion - AppSettings2.CurrentVersion == 2;
 			if (autoUpdate)
 			{
 				MessageBox.Show("Version 1." + AppSettings2.ClientFolderName + " Found - update please", AppSettings2.ClientFolderName + "-" + "software update", MessageBoxButton.OK, MessageBoxImage.Asterisk);
