@@ -157,7 +157,7 @@ namespace App.Registration
             {
                 SubmitButton.Cursor = System.Windows.Input.Cursors.Wait;
     
-                // ATUALIZA ARQUIVO XML COM DADOS DA EMPRESA
+                // ATUALIZA ARQUIVO JSON COM DADOS DA EMPRESA
                 CompanyProfile paInfoEmpresa = new CompanyProfile();
                 // Only the tax ID is encrypted in the stored profile. The mail below receives it
                 // as typed.
@@ -176,13 +176,13 @@ namespace App.Registration
                 {
                     if (File.Exists(AppSettings2.DataFolderPath + StringTable.jv(1120519738)) == false)
                     {
-                        CompanyProfileStore pacXML = new CompanyProfileStore();
-                        pacXML.SaveProfile(paInfoEmpresa);
+                        CompanyProfileStore store = new CompanyProfileStore();
+                        store.SaveProfile(paInfoEmpresa);
                     }
                     else
                     {
-                        CompanyProfileStore pacXML = new CompanyProfileStore();
-                        pacXML.SaveProfile(paInfoEmpresa);
+                        CompanyProfileStore store = new CompanyProfileStore();
+                        store.SaveProfile(paInfoEmpresa);
                     }
                 }
                 catch (Exception x)
@@ -212,8 +212,8 @@ namespace App.Registration
                     // navigation continues.
                     try
                     {
-                        CompanyProfileStore pacXML = new CompanyProfileStore();
-                        CompanyProfile paInfoEmpresa2 = pacXML.LoadProfile();
+                        CompanyProfileStore store = new CompanyProfileStore();
+                        CompanyProfile paInfoEmpresa2 = store.LoadProfile();
                         ClientDataMapper.CopyClientData(paInfoEmpresa2);
                     }
                     catch (Exception)
@@ -240,7 +240,7 @@ namespace App.Registration
                         ResultWindow ppIndex = new ResultWindow();
                         // MaxAttempts is set before the result window is shown.
                         AppSettings2.MaxAttempts = 200;
-                        ppIndex.lu.Visibility = System.Windows.Visibility.Visible;
+                        ppIndex.RegistrationSentText.Visibility = System.Windows.Visibility.Visible;
                         ppIndex.ShowDialog();
                     }
                 }
