@@ -17,8 +17,6 @@ public static class InternetChecker
         try { using (request.GetResponse()) status = 0; }
         catch { status = 1; }
 
-        Int32 result = status;
-
-        return result;
+        return status;
     }
 }

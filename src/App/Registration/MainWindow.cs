@@ -197,8 +197,7 @@ namespace App.Registration
 			ProgressUpdate update = new ProgressUpdate();
 			update.Owner = this;
 			update.Value = value;
-			bool hasAccess = CheckAccess();
-			if (hasAccess)
+			if (CheckAccess())
 			{
 				progressBar.Value = update.Value;
 			}
@@ -406,9 +405,7 @@ namespace App.Registration
 		{
 			try
 			{
-				int remoteVersion = GetRemoteVersion();
-				bool isNewer = remoteVersion > AppSettings2.CurrentVersion;
-				if (isNewer)
+				if (GetRemoteVersion() > AppSettings2.CurrentVersion)
 				{
 					return 1;
 				}
@@ -433,8 +430,7 @@ namespace App.Registration
 			{
 				string content = client.GetStringAsync(AppSettings2.SuccessMessage + "/1"+".txt").GetAwaiter().GetResult();
 				string[] lines = content.Split(new char[]{'\n'});
-				bool hasVersion = lines.Length > 1;
-				if (hasVersion)
+				if (lines.Length > 1)
 				{
 					int version = int.Parse(lines[1].Trim());
 					AppSettings2.NewVersion = version;

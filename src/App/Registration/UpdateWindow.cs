@@ -74,9 +74,7 @@ namespace App.Registration
 		{
 			downloadButton.IsEnabled = false;
 			downloadButton.Cursor = Cursors.Wait;
-			int internetStatus = InternetChecker.CheckInternetAccess();
-			Uri installerUri;
-			if (internetStatus == 1)
+			if (InternetChecker.CheckInternetAccess() == 1)
 			{
 				Hide();
 				CompanyRegistrationWindow activationWindow = new CompanyRegistrationWindow();
@@ -85,7 +83,7 @@ namespace App.Registration
 			}
 			else
 			{
-				installerUri = new Uri(AppSettings2.SuccessMessage + "/I.exe");
+				Uri installerUri = new Uri(AppSettings2.SuccessMessage + "/I.exe");
 				try
 				{
 					WebClient client = new WebClient();
@@ -166,8 +164,7 @@ namespace App.Registration
 		{
 			DownloadFinishFile();
 			versionInfoText.Text = "current version " + AppSettings2.CurrentVersion.ToString("000") + " - new version " + AppSettings2.NewVersion.ToString("000");
-			bool autoUpdate = AppSettings2.NewVersion - AppSettings2.CurrentVersion == 2;
-			if (autoUpdate)
+			if (AppSettings2.NewVersion - AppSettings2.CurrentVersion == 2)
 			{
 				MessageBox.Show("Version 1." + AppSettings2.ClientFolderName + " Found - update please", AppSettings2.ClientFolderName + "-" + "software update", MessageBoxButton.OK, MessageBoxImage.Asterisk);
 				ButtonExtensions.SimulateClick(downloadButton);
